@@ -102,32 +102,49 @@ namespace Helpers
             sPlatformName = platformName;
             onInitCallback = callback;
             Debug.LogFormat("InitSDK:{0}, CreateObserver:{1}", sPlatformName, OBSERVER_NAME);
+            new GameObject(OBSERVER_NAME).AddComponent<IOSObserver>();
+#if UNITY_IOS || UNITY_IPHONE
+            IOSSDK.Init(sPlatformName);
+#endif
         }
 
         public static void Login(Action<string> successCallback = null, Action<string> failedCallback = null)
         {
             onLoginSuccessCallback = successCallback;
             onLoginFailedCallback = failedCallback;
+#if UNITY_IOS || UNITY_IPHONE
+            IOSSDK.Login();
+#endif
         }
 
         public static void Logout(Action<string> callback = null)
         {
             onLogoutCallback = callback;
+#if UNITY_IOS || UNITY_IPHONE
+            IOSSDK.Logout();
+#endif
         }
 
         public static void Pay(string orderJson, Action<string> successCallback = null, Action<string> failedCallback = null)
         {
             onPaySuccessCallback = successCallback;
             onPayFailedCallback = failedCallback;
+#if UNITY_IOS || UNITY_IPHONE
+            IOSSDK.Pay(orderJson);
+#endif
         }
 
         public static void Upload(string infoJson, int status) {
-
+#if UNITY_IOS || UNITY_IPHONE
+            IOSSDK.Upload(infoJson, status);
+#endif
         }
 
         public static void ActiveKeyboard()
         {
-            
+#if UNITY_IOS || UNITY_IPHONE
+            IOSSDK.ActiveKeyboard();
+#endif
         }
     }
 }

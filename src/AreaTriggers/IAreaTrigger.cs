@@ -1,0 +1,6 @@
+namespace AreaTriggers
+{
+    public interface IAreaTrigger
+    {
+    }
+}

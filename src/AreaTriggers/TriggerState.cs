@@ -1,0 +1,12 @@
+namespace AreaTriggers
+{
+    public enum TriggerState
+    {
+        OutSide,
+        Enter,
+        Inside,
+        Leave,
+        Dead,
+        Other,
+    }
+}
