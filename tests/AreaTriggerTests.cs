@@ -66,18 +66,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LeavingStraightAfterEnterSkipsExitWorkAndASpentTriggerDiesOnReentry()
+        public void LeavingStraightAfterEnterStillRunsExitWork()
         {
-            var trigger = AddTrigger(m_manager.transform, "T");
+            var trigger = AddTrigger(m_manager.transform, "T", 2);
             m_manager.Init();
             Frame(trigger, s_far);
             Frame(trigger, Vector3.zero);
 
-            Assert.Equal(TriggerState.OutSide, Frame(trigger, s_far));
-            Assert.DoesNotContain("group 1", Output);
-            int printed = Output.Length;
-            Assert.Equal(TriggerState.Dead, Frame(trigger, Vector3.zero));
-            Assert.Equal(printed, Output.Length);
+            Assert.Equal(TriggerState.Leave, Frame(trigger, s_far));
+            Assert.Contains("EnableBehavior T group 1", Output);
+            Assert.Contains("SetupCommon T 102", Output);
         }
 
         [Fact]

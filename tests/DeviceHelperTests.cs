@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using Framework;
 using Helpers;
 using UnityEngine;
@@ -52,6 +54,45 @@ namespace Game.Tests
             Assert.Equal(new[] { "Battery 80" }, m_received);
             PlayerLoop.RunFrame(0.1f);
             Assert.Equal(new[] { "Battery 80", "Push hi" }, m_received);
+        }
+
+        [Fact]
+        public void EventsFromJavaThreadsWhileFramesRunAreAllHandedOn()
+        {
+            const int count = 200000;
+            Boot(RuntimePlatform.Android);
+            var proxy = new AndroidDeviceProxy.SDKProxy("proxy");
+            var start = new Barrier(3);
+            // The Java side calls back on its own threads while the main thread runs frames.
+            var javaThreads = new[]
+            {
+                new Thread(() => Send(start, proxy.OnDeviceEvent, count)),
+                new Thread(() => Send(start, proxy.Proxy, count)),
+            };
+
+            foreach (var thread in javaThreads)
+            {
+                thread.Start();
+            }
+            start.SignalAndWait();
+            while (javaThreads[0].IsAlive || javaThreads[1].IsAlive)
+            {
+                PlayerLoop.RunFrame(0.1f);
+            }
+            for (int i = m_received.Count; i <= 2 * count; ++i)
+            {
+                PlayerLoop.RunFrame(0.1f);
+            }
+            Assert.Equal(2 * count, m_received.Count);
+        }
+
+        private static void Send(Barrier start, Action<string, string> javaCall, int count)
+        {
+            start.SignalAndWait();
+            for (int i = 0; i < count; ++i)
+            {
+                javaCall("Tick", "");
+            }
         }
 
         [Fact]

@@ -154,10 +154,10 @@ namespace AreaTriggers
                 }
                 else
                 {
-                    if (_triggerState == TriggerState.Inside)
+                    if (_triggerState == TriggerState.Inside || _triggerState == TriggerState.Enter)
                     {
-                        // Only Inside can become Leave, so leaving straight after a one-frame
-                        // Enter skips the exit work.
+                        // Enter or Inside becomes Leave, so leaving straight after a one-frame
+                        // Enter still runs the exit work.
                         _triggerState = TriggerState.Leave;
 
                         if (_needSendEventToLua == true)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using LuaInterface;
 
@@ -40,7 +41,7 @@ namespace Helpers
         public static Action<string, string> onDeviceEvent = null;
         public static Action<string> onKeyPressEvent = null;
 
-        static Queue<string[] > s_deviceEvents = new Queue<String[]>();
+        static ConcurrentQueue<string[] > s_deviceEvents = new ConcurrentQueue<String[]>();
         static DeviceProxy s_deviceProxy = null;
 
         public static void SetCallbacks( Action<string, string> onDeviceEventCallback, Action<string> onKeyPressEventCallback)
@@ -88,9 +89,8 @@ namespace Helpers
             if (onDeviceEvent == null)
                 return;
 
-            if( s_deviceEvents.Count > 0 )
+            if( s_deviceEvents.TryDequeue(out string[] ev) )
             {
-                string[] ev = s_deviceEvents.Dequeue();
                 onDeviceEvent(ev[0], ev[1] );
             }
         }
