@@ -76,7 +76,7 @@ namespace AreaTriggers
             }
             else
             {
-                _enterActionMgr = gameObject.AddComponent<ActionSystem.ActionManager>() as ActionSystem.ActionManager;
+                _enterActionMgr = gameObject.AddComponent<ActionSystem.ActionManager>();
             }
 
             if (mgrs.Length > 1)
@@ -85,7 +85,7 @@ namespace AreaTriggers
             }
             else
             {
-                _exitActionMgr = gameObject.AddComponent<ActionSystem.ActionManager>() as ActionSystem.ActionManager;
+                _exitActionMgr = gameObject.AddComponent<ActionSystem.ActionManager>();
             }
         }
 
