@@ -227,8 +227,7 @@ namespace AreaTriggers
         {
             for (int i = 0; i < _behaviorTreeProxy.Length; ++i)
             {
-                var behaviorTreeProxy = _behaviorTreeProxy[i];
-                behaviorTreeProxy.DisableBehavior();
+                _behaviorTreeProxy[i].DisableBehavior();
             }
         }
 

@@ -190,8 +190,7 @@ namespace AreaTriggers
             {
                 for (int i = 0; i < triggers.Length; ++i)
                 {
-                    var trigger = triggers[i];
-                    trigger.OnLeaveScene();
+                    triggers[i].OnLeaveScene();
                 }
             }
         }
